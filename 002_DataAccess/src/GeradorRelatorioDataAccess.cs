@@ -73,7 +73,7 @@ namespace DataAccess
                 string width = "3.0cm";
                 switch (campoRotuloInfo.TipoDados)
                 {
-                    case TipoDado.Texto:
+                    case TipoDado.Alfanumerico:
                         width = "7.0cm";
                         break;
 
@@ -166,8 +166,8 @@ namespace DataAccess
 
                 //Segunda Coluna: Dados da coluna (sem uso das opções de estilo)
                 string format = null;
-                // Display format by type: Data "d" (short date), Decimal "N2", Moeda "C2", Numero
-                // "N0". Texto and any other type get no format and show the raw value.
+                // Display format by type: Data "d" (short date), Decimal "N2", Dinheiro "C2", Inteiro
+                // "N0". Alfanumerico and any other type get no format and show the raw value.
                 // Culture-dependent output follows the report Language, pt-BR.
                 switch (campoRotuloInfo.TipoDados)
                 {
@@ -177,10 +177,10 @@ namespace DataAccess
                     case TipoDado.Decimal:
                         format = "N2";
                         break;
-                    case TipoDado.Moeda:
+                    case TipoDado.Dinheiro:
                         format = "C2";
                         break;
-                    case TipoDado.Numero:
+                    case TipoDado.Inteiro:
                         format = "N0";
                         break;
                 }

@@ -50,7 +50,22 @@ namespace Model
         /// <summary>
         /// Personalizado
         /// </summary>
-        Generico = 6
+        Generico = 6,
+
+        /// <summary>
+        /// Cabeçalho branco com texto preto
+        /// </summary>
+        SemCor = 7,
+
+        Azul = 8,
+
+        Cinza = 9,
+
+        Verde = 10,
+
+        Vermelho = 11,
+
+        Violeta = 12
 
     }
 }
