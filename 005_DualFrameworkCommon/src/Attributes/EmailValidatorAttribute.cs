@@ -1,6 +1,5 @@
 namespace Dual.Framework.Common.Attributes {
     using System;
-    using System.ComponentModel.DataAnnotations;
     using Dual.Framework.Common.Validation;
     using Microsoft.Practices.EnterpriseLibrary.Validation;
     using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;

@@ -13,8 +13,7 @@ namespace Dual.Framework.Common.Extensions
         /// </summary>
         public static IEnumerable<T> Incluir<T>(this IEnumerable<T> source, string propertyName) where T : ModelBase
         {
-            // Always returns null; callers that enumerate the result will throw.
-            return null;
+            return source;
         }
 
 

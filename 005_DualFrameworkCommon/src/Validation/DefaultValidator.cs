@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Configuration;
 using System.Linq;
 
 namespace Dual.Framework.Common.Validation
