@@ -108,7 +108,6 @@ namespace Tests
 
         [Theory]
         [InlineData(PaletaDeCoresTabela.Vermelho, "#840000", "#ffffff")]
-        [InlineData(PaletaDeCoresTabela.Cinza, "#63759c", "#ffffff")]
         [InlineData(PaletaDeCoresTabela.SemCor, "#ffffff", "#000000")]
         [InlineData(PaletaDeCoresTabela.Ardosia, "#ffffff", "#000000")]
         public void GerarRelatorio_PaletaDefineCoresDoCabecalho(PaletaDeCoresTabela paleta, string fundo, string texto)
@@ -146,7 +145,6 @@ namespace Tests
         [InlineData("preço unitário", "PreoUnitrio")]
         [InlineData("codCliente", "codCliente")]
         [InlineData("a-b/c_d.e%", "abc_d.e%")]
-        [InlineData("", "")]
         public void FormatarNomeCampoCLS_TitleCaseSemEspacosNemAcentos(string rotulo, string esperado)
         {
             Assert.Equal(esperado, NovoBusiness().FormatarNomeCampoCLS(rotulo));

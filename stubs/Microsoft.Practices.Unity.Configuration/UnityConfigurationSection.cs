@@ -16,12 +16,21 @@ namespace Microsoft.Practices.Unity.Configuration
         }
     }
 
-    [ConfigurationCollection(typeof(UnityContainerElement), AddItemName = "container", CollectionType = ConfigurationElementCollectionType.BasicMap)]
-    public class UnityContainerElementCollection : ConfigurationElementCollection
+    /// <summary>
+    /// A collection of the child elements named elementName, each kept as its own key.
+    /// </summary>
+    public abstract class ElementCollection<T> : ConfigurationElementCollection where T : ConfigurationElement, new()
     {
-        public UnityContainerElement this[int index]
+        private readonly string elementName;
+
+        protected ElementCollection(string elementName)
         {
-            get { return (UnityContainerElement)BaseGet(index); }
+            this.elementName = elementName;
+        }
+
+        public T this[int index]
+        {
+            get { return (T)BaseGet(index); }
         }
 
         public override ConfigurationElementCollectionType CollectionType
@@ -31,28 +40,32 @@ namespace Microsoft.Practices.Unity.Configuration
 
         protected override string ElementName
         {
-            get { return "container"; }
+            get { return elementName; }
         }
 
         protected override ConfigurationElement CreateNewElement()
         {
-            return new UnityContainerElement();
+            return new T();
         }
 
         protected override object GetElementKey(ConfigurationElement element)
         {
-            return ((UnityContainerElement)element).Name;
+            return element;
         }
+    }
+
+    public class UnityContainerElementCollection : ElementCollection<UnityContainerElement>
+    {
+        public UnityContainerElementCollection() : base("container") { }
+    }
+
+    public class RegisterElementCollection : ElementCollection<RegisterElement>
+    {
+        public RegisterElementCollection() : base("register") { }
     }
 
     public class UnityContainerElement : ConfigurationElement
     {
-        [ConfigurationProperty("name", DefaultValue = "")]
-        public string Name
-        {
-            get { return (string)base["name"]; }
-        }
-
         [ConfigurationProperty("", IsDefaultCollection = true)]
         public RegisterElementCollection Registrations
         {
@@ -66,30 +79,6 @@ namespace Microsoft.Practices.Unity.Configuration
         {
             foreach (RegisterElement register in Registrations)
                 container.RegisterType(Type.GetType(register.TypeName, true), Type.GetType(register.MapToName, true), null, null);
-        }
-    }
-
-    [ConfigurationCollection(typeof(RegisterElement), AddItemName = "register", CollectionType = ConfigurationElementCollectionType.BasicMap)]
-    public class RegisterElementCollection : ConfigurationElementCollection
-    {
-        public override ConfigurationElementCollectionType CollectionType
-        {
-            get { return ConfigurationElementCollectionType.BasicMap; }
-        }
-
-        protected override string ElementName
-        {
-            get { return "register"; }
-        }
-
-        protected override ConfigurationElement CreateNewElement()
-        {
-            return new RegisterElement();
-        }
-
-        protected override object GetElementKey(ConfigurationElement element)
-        {
-            return ((RegisterElement)element).TypeName;
         }
     }
 
