@@ -33,7 +33,7 @@ namespace Model
         /// ShortName here is "Excel" while the newer format uses "EXCELOPENXML", so the two are
         /// told apart.
         /// </summary>
-        [Display(ShortName = "Excel", Name = "Excel 97-2003", Description = "application/msexcel")]
+        [Display(ShortName = "Excel", Name = "Excel 97-2003", Description = "application/vnd.ms-excel")]
         Excel_2003 = 6
     }
 }

@@ -11,6 +11,7 @@ namespace Dual.Framework.Common.Model {
     /// </summary>
     public class DependencyResolution : IDisposable {
         private static DependencyResolution _registry;
+        private static readonly object _registryLock = new object();
         private UnityContainer _container = null;
 
         private DependencyResolution(bool setup){
@@ -41,11 +42,13 @@ namespace Dual.Framework.Common.Model {
         }
 
         public static DependencyResolution Instance {
-            // Created lazily on first access with no locking, so concurrent first calls may each
-            // build a container.
+            // Created lazily on first access, under a lock so concurrent first calls build one
+            // container.
             get {
-                if (_registry == null)
-                    _registry = new DependencyResolution(true);
+                lock (_registryLock) {
+                    if (_registry == null)
+                        _registry = new DependencyResolution(true);
+                }
 
                 return _registry;
             }
