@@ -98,13 +98,15 @@ namespace Tests
                 "Nome - Nome passa de 5",
                 "Email - E-mail do cliente inválido",
                 "Apelido - Apelido obrigatório",
-                "Documento - Documento obrigatório"
+                "Documento - Documento obrigatório",
+                "Telefone - The Telefone field is required."
             }, erros);
 
             cliente.Nome = "Ana";
             cliente.Email = "ana@exemplo.com";
             cliente.Apelido = "Aninha";
             cliente.Documento = "123";
+            cliente.Telefone = "5555";
             Assert.True(cliente.IsValid());
             Assert.Empty(cliente.ValidatorResults);
             Assert.Equal(string.Empty, cliente.Error);
@@ -127,10 +129,18 @@ namespace Tests
             Assert.Equal(TrackingInfoEnum.Updated, alterado.TrackingState);
             Assert.Equal(TrackingInfoEnum.Deleted, clientes[2].TrackingState);
 
-            // Only an Unchanged item makes its replacement Updated.
+            // A replacement keeps the pending state of the item it replaces.
             var outro = new Cliente();
             lista.Update(1, outro);
-            Assert.Equal(TrackingInfoEnum.Unchanged, outro.TrackingState);
+            Assert.Equal(TrackingInfoEnum.Updated, outro.TrackingState);
+            lista.LoadItem(0, new Cliente(), TrackingInfoEnum.Created);
+            var substituto = new Cliente();
+            lista.Update(0, substituto);
+            Assert.Equal(TrackingInfoEnum.Created, substituto.TrackingState);
+
+            // Clear tracks each item as Remove does.
+            lista.Clear();
+            Assert.Equal(new[] { clientes[2], clientes[0], outro }, lista.GetChanges());
         }
 
         [Fact]
@@ -141,9 +151,7 @@ namespace Tests
             Assert.Equal("E-mail do cliente", textos["Email"]);
             Assert.Equal("Documento", textos["Documento"]);
 
-            Dictionary<string, string> chaves = ModelReflection<Cliente>.GetDisplayTexts(true);
-            Assert.True(chaves.ContainsKey("Codigo") && chaves.ContainsKey("Documento"));
-            Assert.False(chaves.ContainsKey("Nome"));
+            Assert.Equal(new[] { "Codigo" }, ModelReflection<Cliente>.GetDisplayTexts(true).Keys);
             Assert.True(ModelReflection<Cliente>.GetDisplayTexts(false).ContainsKey("Nome"));
 
             Assert.Equal("E-mail do cliente", ModelReflection<Cliente>.GetDisplayText("Email"));
@@ -241,6 +249,8 @@ namespace Tests
         {
             Assert.Throws<ApplicationException>(() => SearchInfo.GetWhereStatement(new SearchInfo("5", "QTD", "LIKE", "Int32")));
             Assert.Throws<ApplicationException>(() => SearchInfo.GetWhereStatement(new SearchInfo("abc", "QTD", "=", "Int32")));
+            Assert.Throws<ApplicationException>(() => SearchInfo.GetWhereStatement(new SearchInfo("12abc", "QTD", "=", "Int32")));
+            Assert.Throws<ApplicationException>(() => SearchInfo.GetWhereStatement(new SearchInfo("1,5abc", "VALOR", "=", "Decimal")));
             Assert.Throws<ApplicationException>(() => SearchInfo.GetWhereStatement(new SearchInfo("talvez", "ATIVO", "=", "Boolean")));
             Assert.Equal("QTD IS NULL", SearchInfo.GetWhereStatement(new SearchInfo("null", "QTD", "IS", "Int32")));
             Assert.Equal("QTD <> -7", SearchInfo.GetWhereStatement(new SearchInfo(-7, "QTD", "<>", typeof(int))));
@@ -330,7 +340,14 @@ namespace Tests
 
             tradutor.Translate(criterio);
 
-            Assert.Equal("(((CLI.[cod_cliente] = @p0) AND (CLI.[ds_email] IS NULL)) AND CLI.[nm_cliente] LIKE @p2% )", tradutor.WhereClause);
+            Assert.Equal("(((CLI.[cod_cliente] = @p0) AND (CLI.[ds_email] IS NULL)) AND CLI.[nm_cliente] LIKE @p2 + '%' )", tradutor.WhereClause);
+
+            // An enum compared with a value, and values read from captured variables.
+            string email = null;
+            var filtro = new Cliente { Nome = "Ana" };
+            tradutor = new WhereTranslator(new Cliente());
+            tradutor.Translate((Expression<Func<Cliente, bool>>)(c => c.Ativo == AtivoEnum.SIM && c.Email == email && c.Nome == filtro.Nome));
+            Assert.Equal("(((CLI.[st_ativo] = @p0) AND (CLI.[ds_email] IS NULL)) AND (CLI.[nm_cliente] = @p2))", tradutor.WhereClause);
             Assert.Throws<NotSupportedException>(() => new WhereTranslator(new Cliente()).Translate((Expression<Func<Cliente, bool>>)(c => c.Codigo + 1 > 2)));
         }
     }

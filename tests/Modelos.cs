@@ -62,6 +62,9 @@ namespace Tests
 
         [RequiredValidator(ErrorMessage = "Documento obrigatório")]
         public string Documento { get; set; }
+
+        [RequiredValidator]
+        public string Telefone { get; set; }
     }
 
     public class No : IHierarchyData

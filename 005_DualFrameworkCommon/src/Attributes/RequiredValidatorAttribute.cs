@@ -36,9 +36,9 @@ namespace Dual.Framework.Common.Attributes {
                                                        resourceType.Assembly);
             }
 
-            // With no resource type there is no template, so string.Format receives null and
-            // throws.
-            return null;
+            // With no resource type the attribute's own message is the template: ErrorMessage, its
+            // resource, or the default one.
+            return this.ErrorMessageString;
         }
     }
 }

@@ -108,8 +108,8 @@ namespace Dual.Framework.Common.LambdaTranslator
 					Visit(u.Operand);
 					break;
 
+				// A cast (an enum or nullable compared with a value) adds no SQL of its own.
 				case ExpressionType.Convert:
-					_sb.Append(" IS ");
 					Visit(u.Operand);
 					break;
 			}
@@ -172,8 +172,12 @@ namespace Dual.Framework.Common.LambdaTranslator
 
 		protected override Expression VisitMemberAccess(MemberExpression m)
 		{
-			if ((m.Expression != null) && m.Expression.NodeType == ExpressionType.Constant)
-				VisitConstant((ConstantExpression)m.Expression);
+			// A member read from a captured variable is a value: its current value is formatted.
+			if (IsCapturedValue(m))
+			{
+				VisitConstant(Expression.Constant(Expression.Lambda(m).Compile().DynamicInvoke()));
+				return m;
+			}
 			else if (m.Expression == null || (m.Expression.NodeType != ExpressionType.Parameter && m.Expression.NodeType != ExpressionType.MemberAccess))
 				throw new NotSupportedException(String.Format("The member '{0}' is not supported", m.Member.Name));
 
@@ -206,9 +210,25 @@ namespace Dual.Framework.Common.LambdaTranslator
 			return c;
 		}
 
-		private static bool IsNullConstant(ConstantExpression ce)
+		private static bool IsNullConstant(Expression e)
 		{
+			if (IsCapturedValue(e))
+				return Expression.Lambda(e).Compile().DynamicInvoke() == null;
+
+			ConstantExpression ce = e as ConstantExpression;
 			return null != ce && ce.Value == null;
+		}
+
+		/// <summary>
+		/// True for a chain of members that starts at a constant (a captured variable or a field of
+		/// it), not at the lambda's parameter.
+		/// </summary>
+		private static bool IsCapturedValue(Expression e)
+		{
+			while (e != null && e.NodeType == ExpressionType.MemberAccess)
+				e = ((MemberExpression)e).Expression;
+
+			return e != null && e.NodeType == ExpressionType.Constant;
 		}
 
 		protected override Expression VisitMethodCall(MethodCallExpression m)
@@ -229,21 +249,21 @@ namespace Dual.Framework.Common.LambdaTranslator
 
 				case "Contains":
 					obj = Visit(m.Object);
-					_sb.Append(" LIKE %");
+					_sb.Append(" LIKE '%' + ");
 					args = VisitExpressionList(m.Arguments);
-					_sb.Append("% ");
+					_sb.Append(" + '%' ");
 					break;
 
 				case "StartsWith":
 					obj = Visit(m.Object);
 					_sb.Append(" LIKE ");
 					args = VisitExpressionList(m.Arguments);
-					_sb.Append("% ");
+					_sb.Append(" + '%' ");
 					break;
 
 				case "EndsWith":
 					obj = Visit(m.Object);
-					_sb.Append(" LIKE %");
+					_sb.Append(" LIKE '%' + ");
 					args = VisitExpressionList(m.Arguments);
 					break;
 
@@ -268,14 +288,13 @@ namespace Dual.Framework.Common.LambdaTranslator
 		}
 
 		/// <summary>
-		/// Only a literal null constant counts. A captured variable that holds null is a member
-		/// access and is not detected.
+		/// A literal null constant counts, and so does a captured variable that holds null.
 		/// </summary>
 		internal virtual bool IsComparingWithNull(BinaryExpression b)
 		{
 			if (b.NodeType == ExpressionType.Equal || b.NodeType == ExpressionType.NotEqual)
 			{
-				if ((IsNullConstant(b.Left as ConstantExpression)) || (IsNullConstant(b.Right as ConstantExpression)))
+				if ((IsNullConstant(b.Left)) || (IsNullConstant(b.Right)))
 					return true;
 			}
 			return false;

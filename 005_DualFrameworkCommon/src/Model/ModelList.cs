@@ -31,8 +31,8 @@ namespace Dual.Framework.Common.Model {
         }
 
         /// <summary>
-        /// Replaces the item at the index; the replacement is marked Updated only when the old item
-        /// was Unchanged, otherwise it keeps its own state.
+        /// Replaces the item at the index; the replacement is marked Updated when the old item was
+        /// Unchanged, otherwise it takes the old item's state (Created or Updated).
         /// </summary>
         public void Update(int index, T source) {
             TrackingInfoEnum oldstate;
@@ -45,6 +45,8 @@ namespace Dual.Framework.Common.Model {
             if (oldstate == TrackingInfoEnum.Unchanged) {
                 item = this.Items[index];
                 item.TrackingState = TrackingInfoEnum.Updated;
+            } else {
+                source.TrackingState = oldstate;
             }
         }
 
@@ -61,6 +63,14 @@ namespace Dual.Framework.Common.Model {
             }
 
             base.RemoveItem(index);
+        }
+
+        /// <summary>
+        /// Clear removes the items one by one, so they are tracked as by Remove.
+        /// </summary>
+        protected override void ClearItems() {
+            while (this.Count > 0)
+                this.RemoveItem(0);
         }
 
         /// <summary>

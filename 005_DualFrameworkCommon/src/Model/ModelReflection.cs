@@ -124,8 +124,8 @@ namespace Dual.Framework.Common.Model
             // obtem todos os campos de Dominio
             PropertyInfo[] _properties = typeof(T).GetProperties();
 
-            // Properties without DataMapping are always included whatever isPrimaryKey asks for;
-            // mapped ones only when their IsPrimaryKey matches.
+            // Properties without DataMapping are no key, so they are included only when isPrimaryKey
+            // is false; mapped ones only when their IsPrimaryKey matches.
             foreach (PropertyInfo _property in _properties)
             {
                 object[] _attrs = _property.GetCustomAttributes(typeof(DataMappingAttribute), true);
@@ -146,7 +146,7 @@ namespace Dual.Framework.Common.Model
                     if (String.IsNullOrEmpty(_propertiesName[_property.Name]))
                         _propertiesName[_property.Name] = _property.Name;
                 }
-                else
+                else if (!isPrimaryKey)
                 {
                     _propertiesName.Add(_property.Name, _property.Name);
                 }
@@ -205,8 +205,8 @@ namespace Dual.Framework.Common.Model
                 }
 
                 // Matches on the CLR type name only, so Nullable<int> ("Nullable`1") and enums
-                // fall to default and are skipped. "Float" is no CLR name; Single is the float
-                // type.
+                // fall to default and are skipped. Single is the float type, which the search
+                // calls "Float".
                 switch (_property.PropertyType.Name)
                 {
                     case "Int32":
@@ -215,6 +215,7 @@ namespace Dual.Framework.Common.Model
                     case "DateTime":
                     case "Decimal":
                     case "Float":
+                    case "Single":
                     case "String":
                     case "Char":
                     case "Boolean":
@@ -253,7 +254,7 @@ namespace Dual.Framework.Common.Model
             if (_property == null)
                 return;
 
-            dataType = _property.PropertyType.Name;
+            dataType = _property.PropertyType == typeof(float) ? "Float" : _property.PropertyType.Name;
 
             // Strings are compared with LIKE, every other type, including unknown ones, with =.
             criteria = dataType == "String" ? "LIKE" : "=";

@@ -31,7 +31,7 @@ namespace Dual.Framework.Common.Search
         /// </summary>
         public const string characterRegEx = @"[A-Za-z0-9_çÇãÃõÕáÁéÉíÍóÓúÚâÂêÊîÎôÔûÛ\&\-]+";
         public const string punctuationRegEx = @"[\'\""]+";
-        public const string boolRegEx = @"true|false|0|1|verdadeiro|falso";
+        public const string boolRegEx = @"^\s*(true|false|0|1|verdadeiro|falso)\s*$";
         #endregion
 
         #region Private members
@@ -134,19 +134,26 @@ namespace Dual.Framework.Common.Search
                 isValid = true;
             else
             {
+                // The number and date patterns may match only part of the text, so the text must
+                // also parse as GetWhereStatement parses it.
                 switch (searchInfo.DataType)
                 {
-                    case "Int32": isValid = Regex.IsMatch(searchInfo.searchText, numberRegEx) && !Regex.IsMatch(searchInfo.searchText, decimalRegEx);
+                    case "Int32": isValid = Regex.IsMatch(searchInfo.searchText, numberRegEx) && !Regex.IsMatch(searchInfo.searchText, decimalRegEx)
+                            && long.TryParse(searchInfo.searchText, NumberStyles.Integer, CultureInfo.InvariantCulture, out _);
                         break;
-                    case "Int64": isValid = Regex.IsMatch(searchInfo.searchText, numberRegEx) && !Regex.IsMatch(searchInfo.searchText, decimalRegEx);
+                    case "Int64": isValid = Regex.IsMatch(searchInfo.searchText, numberRegEx) && !Regex.IsMatch(searchInfo.searchText, decimalRegEx)
+                            && long.TryParse(searchInfo.searchText, NumberStyles.Integer, CultureInfo.InvariantCulture, out _);
                         break;
-                    case "Int16": isValid = Regex.IsMatch(searchInfo.searchText, numberRegEx) && !Regex.IsMatch(searchInfo.searchText, decimalRegEx);
+                    case "Int16": isValid = Regex.IsMatch(searchInfo.searchText, numberRegEx) && !Regex.IsMatch(searchInfo.searchText, decimalRegEx)
+                            && long.TryParse(searchInfo.searchText, NumberStyles.Integer, CultureInfo.InvariantCulture, out _);
                         break;
-                    case "DateTime": isValid = Regex.IsMatch(searchInfo.searchText, dateRegEx);
+                    case "DateTime": isValid = Regex.IsMatch(searchInfo.searchText, dateRegEx) && DateTime.TryParse(searchInfo.searchText, out _);
                         break;
-                    case "Decimal": isValid = Regex.IsMatch(searchInfo.searchText, decimalRegEx);
+                    case "Decimal": isValid = Regex.IsMatch(searchInfo.searchText, decimalRegEx)
+                            && decimal.TryParse(searchInfo.searchText, NumberStyles.Number, new CultureInfo("pt-BR"), out _);
                         break;
-                    case "Float": isValid = Regex.IsMatch(searchInfo.searchText, decimalRegEx);
+                    case "Float": isValid = Regex.IsMatch(searchInfo.searchText, decimalRegEx)
+                            && decimal.TryParse(searchInfo.searchText, NumberStyles.Number, new CultureInfo("pt-BR"), out _);
                         break;
                     case "String": isValid = Regex.IsMatch(searchInfo.searchText, characterRegEx) && !Regex.IsMatch(searchInfo.searchText, punctuationRegEx);
                         break;
@@ -276,8 +283,9 @@ namespace Dual.Framework.Common.Search
                 else if ((searchInfo.DataType == "String") || (searchInfo.DataType == "Char")) 
                 {
                     // para buscas por textos são utilizadas aspas e com uso do critério LIKE com o searchText sendo wrappeado
+                    // e seus curingas ([, % e _) escapados
                     if (searchInfo.Criteria.Contains("LIKE"))
-                        strWhere += string.Format("'%{0}%'", searchInfo.SearchText);
+                        strWhere += string.Format("'%{0}%'", searchInfo.SearchText.Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]"));
                     else
                         strWhere += string.Format("'{0}'", searchInfo.SearchText);
                 }
@@ -343,20 +351,10 @@ namespace Dual.Framework.Common.Search
         /// <returns>A hash code for the current <see cref="T:System.Object"/>.</returns>
         public override int GetHashCode()
         {
-            if(this.searchText == null)
-                this.searchText = string.Empty;
-            if(this.dataField == null)
-                this.dataField = string.Empty;
-            if(this.displayName == null)
-                this.displayName = string.Empty;
-            if(this.criteria == null)
-                this.criteria = string.Empty;
-            if(this.dataType == null)
-                this.dataType = string.Empty;
-
-            return this.searchText.GetHashCode() ^ this.dataField.GetHashCode() ^
-                this.displayName.GetHashCode() ^ this.criteria.GetHashCode() ^
-                this.dataType.GetHashCode();
+            // A null field hashes as an empty one, without changing the field.
+            return (this.searchText ?? string.Empty).GetHashCode() ^ (this.dataField ?? string.Empty).GetHashCode() ^
+                (this.displayName ?? string.Empty).GetHashCode() ^ (this.criteria ?? string.Empty).GetHashCode() ^
+                (this.dataType ?? string.Empty).GetHashCode();
         }
 
         /// <summary>

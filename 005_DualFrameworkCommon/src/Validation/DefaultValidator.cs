@@ -50,7 +50,7 @@ namespace Dual.Framework.Common.Validation
                     this.validatorResults.Add(new ValidatorResult
                     {
                         ColumnName = modelInstance.GetType().Name,
-                        Message = _attribute.ErrorMessage
+                        Message = _attribute.FormatErrorMessage(modelInstance.GetType().Name)
                     });
                 }
             }
@@ -70,7 +70,7 @@ namespace Dual.Framework.Common.Validation
                         this.validatorResults.Add(new ValidatorResult
                         {
                             ColumnName = _propertyInfo.Name,
-                            Message = _attribute.ErrorMessage
+                            Message = _attribute.FormatErrorMessage(_propertyInfo.Name)
                         });
                     }
                 }
