@@ -11,6 +11,7 @@ namespace Dual.Framework.Common.Cache
     {
         #region Singleton
         private static CacheResolution _instance;
+        private static readonly object _instanceLock = new object();
         #endregion
 
         private ICacheManager _cache = null;
@@ -24,10 +25,12 @@ namespace Dual.Framework.Common.Cache
         {
             get
             {
-                // Lazy creation without locking; concurrent first calls may build more than one
-                // instance.
-                if (_instance == null)
-                    _instance = new CacheResolution();
+                // Lazy creation under a lock, so concurrent first calls build one instance.
+                lock (_instanceLock)
+                {
+                    if (_instance == null)
+                        _instance = new CacheResolution();
+                }
                 return _instance;
             }
         }

@@ -48,7 +48,7 @@ namespace Dual.Framework.Common.Extensions
                         if (attribute.GetType() == typeof(CodeModeloToComboAttribute))
                             _item.Identificador = Convert.ToInt32(_propertie.GetValue(item, null));
                         else if (attribute.GetType() == typeof(NameModeloToComboAttribute))
-                            _item.Nome = _propertie.GetValue(item, null).ToString();
+                            _item.Nome = Convert.ToString(_propertie.GetValue(item, null));
                     }
                 }
 
