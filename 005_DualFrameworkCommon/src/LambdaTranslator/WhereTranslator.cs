@@ -212,11 +212,11 @@ namespace Dual.Framework.Common.LambdaTranslator
 
 		private static bool IsNullConstant(Expression e)
 		{
-			if (IsCapturedValue(e))
-				return Expression.Lambda(e).Compile().DynamicInvoke() == null;
-
 			ConstantExpression ce = e as ConstantExpression;
-			return null != ce && ce.Value == null;
+			if (null != ce)
+				return ce.Value == null;
+
+			return IsCapturedValue(e) && Expression.Lambda(e).Compile().DynamicInvoke() == null;
 		}
 
 		/// <summary>
