@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.IO;
 using System.Globalization;
-using IODataacccess = IDataAccess;
+using IDataAccess;
 using DataAccess.ReportDefinition;
 using System.Xml.Serialization;
 using Model;
@@ -12,7 +12,7 @@ using System.Text;
 
 namespace DataAccess
 {
-    public class GeradorRelatorioDataAccess : IODataacccess.IGeradorRelatorioDataAccess
+    public class GeradorRelatorioDataAccess : IGeradorRelatorioDataAccess
     {
         #region Constants
 
@@ -329,7 +329,7 @@ namespace DataAccess
             report.ItemsElementName = new ItemsChoiceType80[] { ItemsChoiceType80.Body, ItemsChoiceType80.Page, ItemsChoiceType80.DataSources, ItemsChoiceType80.DataSets, ItemsChoiceType80.Width, ItemsChoiceType80.Language, ItemsChoiceType80.ReportParameters };
 
 
-            return GerSerializedReport(report);
+            return GetSerializedReport(report);
         }
 
         #endregion
@@ -557,7 +557,7 @@ namespace DataAccess
         /// Serializes the report as UTF-8 without a byte order mark, with the report definition as
         /// the default namespace and the "rd" prefix declared.
         /// </summary>
-        private byte[] GerSerializedReport(Report report)
+        private byte[] GetSerializedReport(Report report)
         {
             //Serializar
             var memoryStream = new MemoryStream();

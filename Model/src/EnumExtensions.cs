@@ -50,10 +50,10 @@ namespace Model
 
             foreach (var f in fieldsEnum)
             {
-                var attrShip = f.GetCustomAttributes(true).OfType<DisplayAttribute>().LastOrDefault();
+                var displayAttribute = f.GetCustomAttributes(true).OfType<DisplayAttribute>().LastOrDefault();
 
-                if (attrShip != null)
-                    if (attrShip.GetGroupName() == nomeGrupo)
+                if (displayAttribute != null)
+                    if (displayAttribute.GetGroupName() == nomeGrupo)
                         yield return (f.GetValue(null) as Enum);
             }
         }

@@ -39,16 +39,16 @@ namespace Dual.Framework.Common.Extensions
                 var _item = new MSourceCombo();
 
                 PropertyInfo[] _properties = item.GetType().GetProperties();
-                foreach (PropertyInfo _propertie in _properties)
+                foreach (PropertyInfo _property in _properties)
                 {
-                    Attribute[] attributes = Attribute.GetCustomAttributes(_propertie);
+                    Attribute[] attributes = Attribute.GetCustomAttributes(_property);
                     foreach (Attribute attribute in attributes)
                     {
                         // Exact type match, so subclasses of these attributes are ignored.
                         if (attribute.GetType() == typeof(CodeModeloToComboAttribute))
-                            _item.Identificador = Convert.ToInt32(_propertie.GetValue(item, null));
+                            _item.Identificador = Convert.ToInt32(_property.GetValue(item, null));
                         else if (attribute.GetType() == typeof(NameModeloToComboAttribute))
-                            _item.Nome = Convert.ToString(_propertie.GetValue(item, null));
+                            _item.Nome = Convert.ToString(_property.GetValue(item, null));
                     }
                 }
 

@@ -79,8 +79,8 @@ namespace Dual.Framework.Common.LambdaTranslator
 			{
 				if (myAttribute.GetType() == typeof(DataTableAttribute))
 				{
-					DataTableAttribute mappingAttribute = (DataTableAttribute)myAttribute;
-					nomeTabela = mappingAttribute.Name;
+					DataTableAttribute tableAttribute = (DataTableAttribute)myAttribute;
+					nomeTabela = tableAttribute.Name;
 				}
 			}
 

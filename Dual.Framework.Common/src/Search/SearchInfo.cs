@@ -92,7 +92,7 @@ namespace Dual.Framework.Common.Search
         /// </summary>
         /// <param name="searchInfo">SearchInfo to validate</param>
         /// <returns>true if validate else false</returns>
-        private static bool ValidadeCriteria(SearchInfo searchInfo)
+        private static bool ValidateCriteria(SearchInfo searchInfo)
         {
             // is a special case, can be in any dataType
             if (((searchInfo.criteria.ToUpper() == "IS") || (searchInfo.criteria.ToUpper() == "IS NOT")) && (searchInfo.searchText.ToUpper() == "NULL")) 
@@ -125,7 +125,7 @@ namespace Dual.Framework.Common.Search
         /// </summary>
         /// <param name="searchInfo">SearchInfo to validate</param>
         /// <returns>true if validate else false</returns>
-        private static bool ValidadeSearchText(SearchInfo searchInfo)
+        private static bool ValidateSearchText(SearchInfo searchInfo)
         {
             bool isValid = false;
 
@@ -268,9 +268,9 @@ namespace Dual.Framework.Common.Search
             }
             else
             {
-                if (!ValidadeCriteria(searchInfo))
+                if (!ValidateCriteria(searchInfo))
                     throw new ApplicationException("Expressão de Critério incompatível com o Tipo de Dado do campo");
-                if (!ValidadeSearchText(searchInfo))
+                if (!ValidateSearchText(searchInfo))
                     throw new ApplicationException("Texto de Busca incompatível com o Tipo de Dado do campo");
 
                 if (searchInfo.DataType == "DateTime")

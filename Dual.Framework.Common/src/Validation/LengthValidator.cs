@@ -23,8 +23,8 @@ namespace Dual.Framework.Common.Validation {
                 if (objectToValidate.Length > _upperBound) {
                     // Requires the validated property to carry a DisplayTextAttribute; First
                     // throws if it has none.
-                    DisplayTextAttribute dtAttributte = (DisplayTextAttribute)currentTarget.GetType().GetProperty(key).GetCustomAttributes(typeof(DisplayTextAttribute), true).First();
-                    this._displayText = dtAttributte.DisplayName;
+                    DisplayTextAttribute displayTextAttribute = (DisplayTextAttribute)currentTarget.GetType().GetProperty(key).GetCustomAttributes(typeof(DisplayTextAttribute), true).First();
+                    this._displayText = displayTextAttribute.DisplayName;
                     // The display name is stored before logging because GetMessage formats the
                     // template with it.
                     base.LogValidationResult(validationResults, this.GetMessage(objectToValidate, key), currentTarget, key);

@@ -34,10 +34,10 @@ namespace Dual.Framework.Common.Validation
 
                 // key must name a property of currentTarget with a DisplayTextAttribute, otherwise
                 // this throws.
-                DisplayTextAttribute i = (DisplayTextAttribute)currentTarget.GetType().GetProperty(key).
+                DisplayTextAttribute displayTextAttribute = (DisplayTextAttribute)currentTarget.GetType().GetProperty(key).
                   GetCustomAttributes(typeof(DisplayTextAttribute), true).First();
 
-                displayText = i.DisplayName;
+                displayText = displayTextAttribute.DisplayName;
                 LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
             }
         }
