@@ -29,8 +29,7 @@ namespace Business
         {
             // Drilldown and hidden details are always false on this path, so only callers of
             // GerarRelatorioTablix can turn them on.
-            byte[] buffer = GerarRelatorioTablix(listaCampos, corPaleta, exibirSubtotais, false, false, orientacaoPagina);
-            return buffer;
+            return GerarRelatorioTablix(listaCampos, corPaleta, exibirSubtotais, false, false, orientacaoPagina);
         }
 
 

@@ -505,7 +505,7 @@ namespace DataAccess
             listaItemsElementNameHiddenpageFooterFilter.AddRange(textBoxTypepageFooterFilter.ItemsElementName);
 
             // ZIndex 1 draws the filter text above the paging box when the two overlap.
-            listaItemsHiddentextBoxTypepageFooterFilter.Add(Convert.ToUInt32(1));
+            listaItemsHiddentextBoxTypepageFooterFilter.Add(1u);
             listaItemsElementNameHiddenpageFooterFilter.Add(ItemsChoiceType18.ZIndex);
 
             listaItemsHiddentextBoxTypepageFooterFilter.Add("13.32361cm");

@@ -90,14 +90,14 @@ namespace Dual.Framework.Common.Extensions
         static DataRow FillDataRow<T>(DataRow dataRow, T item, PropertyInfo[] properties)
         {
             foreach (PropertyInfo property in properties)
-                dataRow[property.Name.ToString()] = property.GetValue(item, null);
+                dataRow[property.Name] = property.GetValue(item, null);
             return dataRow;
         }
         static DataTable CreateDataTable<T>(string tableName, IEnumerable<T> collection, PropertyInfo[] properties)
         {
             DataTable datatable = new DataTable(tableName);
             foreach (PropertyInfo property in properties)
-                datatable.Columns.Add(property.Name.ToString());
+                datatable.Columns.Add(property.Name);
             return datatable;
         }
 

@@ -55,9 +55,7 @@ namespace Dual.Framework.Common.LambdaTranslator
 					if (myAttribute.GetType() == typeof(DataMappingAttribute))
 					{
 						DataMappingAttribute mappingAttribute = (DataMappingAttribute)myAttribute;
-						string Campo = mappingAttribute.Name;
-
-						properties.Add(prop.Name, Campo);
+						properties.Add(prop.Name, mappingAttribute.Name);
 					}
 				}
 			}

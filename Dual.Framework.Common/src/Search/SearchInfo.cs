@@ -327,7 +327,6 @@ namespace Dual.Framework.Common.Search
         /// <returns>A SearchInfo that the string represents.</returns>
         public static SearchInfo Parse(string str)
         {
-            SearchInfo searchInfo = null;
             if(string.IsNullOrEmpty(str))
                 throw new ArgumentException("Invalid Value for 'str' Parameter","str");
 
@@ -337,10 +336,8 @@ namespace Dual.Framework.Common.Search
             if(searchInfoParts.Length != 5)
                 throw new System.FormatException("A string informada não pode ser convertida");
 
-            searchInfo = new SearchInfo(searchInfoParts[0],searchInfoParts[1],
+            return new SearchInfo(searchInfoParts[0],searchInfoParts[1],
                 searchInfoParts[2],searchInfoParts[3],searchInfoParts[4]);
-
-            return searchInfo;
         }
         #endregion
 
